@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FadeToSelectedLevel : MonoBehaviour
+{
+    public void FadeComplete()
+    {
+        FindObjectOfType<GameManager>().FadeComplete();
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class PlayerPrefsInitializer : MonoBehaviour
+{
+    void Start()
+    {
+        PlayerPrefs.GetInt("PlayerPrefsInitialized");
+        if (PlayerPrefs.GetInt("PlayerPrefsInitialized") != 1)
+        {
+            FindObjectOfType<SettingsMenuChanges>().ResetSettingsToDefault();
+            FindObjectOfType<Cuberobberstats>().Yes();
+            PlayerPrefs.SetInt("PlayerPrefsInitialized", 1);
+        }
+    }
+}
