@@ -112,7 +112,7 @@ public class GameManager : MonoBehaviour
     public static GameManager GM;
     public void LoadSelectedLevel(int level)
     {
-        if (FindObjectOfType<LevelSelect>().confirmationUIopen == false)
+        if (FindObjectOfType<Cuberobberstats>().confirmationUIopen == false)
         {
             animator.SetTrigger("FadeToSelectedLevel");
             StartCoroutine(WaitUntilAnimationFinish(level));
