@@ -16,6 +16,7 @@ public abstract class Game
     protected Game()
     {
         Console.SetOut(output);
+        PauseMenu.GameIsPaused = false; // a static of src/ that a new run of the game starts without
         Program.Begin(prefs);
     }
 
