@@ -33,10 +33,16 @@ public abstract class Game
     protected static Vector3 Player => GameObject.Find("Player").transform.position;
     protected static int Count(string text, string part) => text.Split(part).Length - 1;
 
-    // Opens a level from the menu and waits out the fade and the cube's respawn blink.
+    // Opens a level from the menu (reloaded with the level reached, as after finishing the one before) and waits
+    // out the fade and the cube's respawn blink.
     protected void Play(int level)
     {
-        PlayerPrefs.SetInt("levelreached", Math.Max(level, PlayerPrefs.GetInt("levelreached")));
+        if (level > PlayerPrefs.GetInt("levelreached"))
+        {
+            PlayerPrefs.SetInt("levelreached", level);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+            Run("wait 0.02");
+        }
         Run("click Level" + level, "wait 1.1", "wait 1.2");
     }
 }
