@@ -10,13 +10,12 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public bool isKinematic, useGravity = true;
-        public float mass = 1;
+        public bool isKinematic;
         public Vector3 position => transform.position;
 
         public void AddForce(float x, float y, float z)
         {
-            if (!isKinematic) velocity += new Vector3(x, y, z) * (Physics.step / mass);
+            if (!isKinematic) velocity += new Vector3(x, y, z) * Physics.step; // a mass of 1
         }
     }
 
@@ -48,7 +47,7 @@ namespace UnityEngine
             {
                 var rb = c.GetComponent<Rigidbody>();
                 if (rb is null || rb.isKinematic) continue;
-                if (rb.useGravity) rb.velocity.y -= gravity * step;
+                rb.velocity.y -= gravity * step;
                 for (int i = 0; i < 3; i++)
                 {
                     var p = c.transform.position;

@@ -18,6 +18,14 @@ namespace UnityEngine.Events
         System.Action<T> listeners = _ => { };
         public void AddListener(System.Action<T> call) => listeners += call;
         public void Invoke(T value) => listeners(value);
+
+        // A control's setter: a new value is kept and fires the event, the same value does nothing.
+        internal void Change(ref T field, T value)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value)) return;
+            field = value;
+            Invoke(value);
+        }
     }
 }
 
@@ -48,7 +56,7 @@ namespace UnityEngine.UI
         public float value
         {
             get => current;
-            set { if (current != value) { current = value; onValueChanged.Invoke(value); } }
+            set => onValueChanged.Change(ref current, value);
         }
     }
 
@@ -60,7 +68,7 @@ namespace UnityEngine.UI
         public bool isOn
         {
             get => on;
-            set { if (on != value) { on = value; onValueChanged.Invoke(value); } }
+            set => onValueChanged.Change(ref on, value);
         }
     }
 }
@@ -88,7 +96,7 @@ namespace TMPro
         public int value
         {
             get => current;
-            set { if (current != value) { current = value; onValueChanged.Invoke(value); } }
+            set => onValueChanged.Change(ref current, value);
         }
 
         public void ClearOptions() { options.Clear(); current = 0; }
