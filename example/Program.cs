@@ -29,15 +29,15 @@ public static class Program
         var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return;
         if (w[0] == "press" && w.Length == 2) Play(Enum.Parse<KeyCode>(w[1], true), 0);
-        else if (w[0] == "hold" && w.Length == 3) Play(Enum.Parse<KeyCode>(w[1], true), Seconds(w[2]));
-        else if (w[0] == "wait" && w.Length == 2) Play(KeyCode.None, Seconds(w[1]));
+        else if (w[0] == "hold" && w.Length == 3) Play(Enum.Parse<KeyCode>(w[1], true), Number(w[2]));
+        else if (w[0] == "wait" && w.Length == 2) Play(KeyCode.None, Number(w[1]));
         else if (w[0] == "click" && w.Length == 2) Click(w[1]);
         else if (w[0] == "set" && w.Length >= 3) Set(w[1], string.Join(" ", w.Skip(2)));
         else if (w[0] == "show") Show();
         else Console.WriteLine("commands: press KEY | hold KEY SECONDS | wait SECONDS | click NAME | set NAME VALUE | show");
     }
 
-    static float Seconds(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+    static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
     // A frame is 0.02 s of game time; a key goes down on the first frame and is held for the rest.
     static void Play(KeyCode key, float seconds)
@@ -59,7 +59,7 @@ public static class Program
 
     static void Set(string name, string value)
     {
-        if (Find<Slider>(name) is Slider slider) slider.value = Seconds(value);
+        if (Find<Slider>(name) is Slider slider) slider.value = Number(value);
         else if (Find<Toggle>(name) is Toggle toggle) toggle.isOn = value == "on" || value == "true";
         else if (Find<TMP_Dropdown>(name) is TMP_Dropdown dropdown)
         {
