@@ -57,6 +57,8 @@ public class SettingsTests : Game
         Assert.Null(Find("SettingsConfirmation"));
         Assert.Equal((0.3f, 0.5f, 1, 1), (PlayerPrefs.GetFloat("musicvolume"), PlayerPrefs.GetFloat("effectsvolume"), PlayerPrefs.GetInt("qualityindex"), PlayerPrefs.GetInt("isfullscreen")));
         Assert.Equal("W", PlayerPrefs.GetString("forwardkey"));
+        Assert.Equal(KeyCode.W, GameManager.GM.forward);
+        Assert.Contains("forwardkey: W", Show());
         Assert.True(Screen.fullScreen);
     }
 
@@ -95,6 +97,7 @@ public class SettingsTests : Game
         Assert.DoesNotContain("Message:", shown);
         Assert.Contains("forwardkey: W", shown);
         Assert.Equal(KeyCode.W, GameManager.GM.forward);
+        Assert.Contains("backkey: J", Run("click forward", "click CancelAssignment", "click back", "press J", "wait 0.1", "show"));
     }
 
     [Fact]

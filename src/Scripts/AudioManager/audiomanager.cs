@@ -13,7 +13,7 @@ public class audiomanager : MonoBehaviour
         {
             s.source = gameObject.AddComponent<AudioSource>();
             s.source.clip = s.clip;
-            s.source.volume = PlayerPrefs.GetFloat("musicvolume");
+            s.source.volume = PlayerPrefs.GetFloat("musicvolume", 0.3f);
             s.source.pitch = s.pitch;
             s.source.loop = s.loop;
         }

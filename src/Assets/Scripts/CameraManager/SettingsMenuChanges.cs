@@ -94,20 +94,20 @@ public class SettingsMenuChanges : MonoBehaviour
 
             // music
             float musicvolume = PlayerPrefs.GetFloat("musicvolume", 0.3f);
-            musicslider.value = PlayerPrefs.GetFloat("musicvolume");
+            musicslider.value = musicvolume;
 
             // effects
             float effectsvolume = PlayerPrefs.GetFloat("effectsvolume", 0.5f);
-            effectsslider.value = PlayerPrefs.GetFloat("effectsvolume");
+            effectsslider.value = effectsvolume;
 
             // graphics quality
             int qualityindex = PlayerPrefs.GetInt("qualityindex", 1);
-            qualitydropdown.value = PlayerPrefs.GetInt("qualityindex");
-            QualitySettings.SetQualityLevel(PlayerPrefs.GetInt("qualityindex"));
+            qualitydropdown.value = qualityindex;
+            QualitySettings.SetQualityLevel(qualityindex);
 
             // fullscreen toggle
             int isfullscreen = PlayerPrefs.GetInt("isfullscreen", 1);
-            fullscreentoggle.isOn = !(PlayerPrefs.GetInt("isfullscreen") == 0) ? true : false;
+            fullscreentoggle.isOn = !(isfullscreen == 0) ? true : false;
             Screen.fullScreen = fullscreentoggle.isOn;
             fullscreencheckmark.enabled = (fullscreentoggle.isOn) ? true : false;
 
@@ -207,6 +207,20 @@ public class SettingsMenuChanges : MonoBehaviour
         PlayerPrefs.SetString("pauseresumekey", "Escape");
         PlayerPrefs.SetString("ocibkey", "I");
         PlayerPrefs.SetString("ocrlbkey", "R");
+        GameManager.GM.forward = KeyCode.W;
+        GameManager.GM.back = KeyCode.S;
+        GameManager.GM.left = KeyCode.A;
+        GameManager.GM.right = KeyCode.D;
+        GameManager.GM.pauseresume = KeyCode.Escape;
+        GameManager.GM.ocib = KeyCode.I;
+        GameManager.GM.ocrlb = KeyCode.R;
+        keybindingbuttonforward.GetComponentInChildren<TMP_Text>().text = GameManager.GM.forward.ToString();
+        keybindingbuttonback.GetComponentInChildren<TMP_Text>().text = GameManager.GM.back.ToString();
+        keybindingbuttonleft.GetComponentInChildren<TMP_Text>().text = GameManager.GM.left.ToString();
+        keybindingbuttonright.GetComponentInChildren<TMP_Text>().text = GameManager.GM.right.ToString();
+        keybindingbuttonpauseresume.GetComponentInChildren<TMP_Text>().text = GameManager.GM.pauseresume.ToString();
+        keybindingbuttonocib.GetComponentInChildren<TMP_Text>().text = GameManager.GM.ocib.ToString();
+        keybindingbuttonocrlb.GetComponentInChildren<TMP_Text>().text = GameManager.GM.ocrlb.ToString();
 
         No();
     }
@@ -216,20 +230,20 @@ public class SettingsMenuChanges : MonoBehaviour
     {
         // music
         float musicvolume = PlayerPrefs.GetFloat("musicvolume", 0.3f);
-        musicslider.value = PlayerPrefs.GetFloat("musicvolume");
+        musicslider.value = musicvolume;
 
         // effects
         float effectsvolume = PlayerPrefs.GetFloat("effectsvolume", 0.5f);
-        effectsslider.value = PlayerPrefs.GetFloat("effectsvolume");
+        effectsslider.value = effectsvolume;
 
         // graphics quality
         int qualityindex = PlayerPrefs.GetInt("qualityindex", 1);
-        qualitydropdown.value = PlayerPrefs.GetInt("qualityindex");
-        QualitySettings.SetQualityLevel(PlayerPrefs.GetInt("qualityindex"));
+        qualitydropdown.value = qualityindex;
+        QualitySettings.SetQualityLevel(qualityindex);
 
         // fullscreen toggle
         int isfullscreen = PlayerPrefs.GetInt("isfullscreen", 1);
-        fullscreentoggle.isOn = !(PlayerPrefs.GetInt("isfullscreen") == 0) ? true : false;
+        fullscreentoggle.isOn = !(isfullscreen == 0) ? true : false;
         Screen.fullScreen = fullscreentoggle.isOn;
         fullscreencheckmark.enabled = (fullscreentoggle.isOn) ? true : false;
 
@@ -269,6 +283,7 @@ public class SettingsMenuChanges : MonoBehaviour
     public void CancelAssignment()
     {
         message.enabled = false;
+        waitingforkey = false;
         StopAllCoroutines();
     }
 

@@ -16,7 +16,7 @@ public class audiomanagerEffects : MonoBehaviour
         {
             s.source = gameObject.AddComponent<AudioSource>();
             s.source.clip = s.clip;
-            s.source.volume = PlayerPrefs.GetFloat("effectsvolume");
+            s.source.volume = PlayerPrefs.GetFloat("effectsvolume", 0.5f);
             s.source.pitch = s.pitch;
             s.source.loop = s.loop;
         }
