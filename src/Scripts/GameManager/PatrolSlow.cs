@@ -1,16 +1,5 @@
 using UnityEngine;
 
-public class obstaclerotator : MonoBehaviour
-{
-    public float MoveSpeed;
-    void FixedUpdate()
-    {
-        {
-            transform.eulerAngles += new Vector3(0f, -MoveSpeed * Time.deltaTime, 0f);
-        }
-    }
-}
-
 public class PatrolSlow : MonoBehaviour
 {
     public Transform[] waypoints;

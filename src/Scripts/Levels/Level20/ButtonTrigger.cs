@@ -3,11 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class ButtonObstacle : MonoBehaviour
-{
-
-}
-
 public class ButtonTrigger : MonoBehaviour
 {
     public bool timeractive;
