@@ -41,9 +41,6 @@ public class Cuberobberstats : MonoBehaviour
 
     public void Applyfirststats()
     {
-        int levelreached = PlayerPrefs.GetInt("levelreached", 1);
-        int levelscompleted = PlayerPrefs.GetInt("levelscompleted", 0);
-        int goldstandardcollected = PlayerPrefs.GetInt("bonusgoldstandard", 0);
         confirmationUI.SetActive(false);
         confirmationUIopen = false;
         totalbonusgoldcollected.text = "Total Bonus Gold Collected: " + PlayerPrefs.GetInt("bonusgoldstandard");

@@ -35,7 +35,6 @@ public class GameManager : MonoBehaviour
         pauseresume = (KeyCode)System.Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("pauseresumekey", "Escape"));
         ocib = (KeyCode)System.Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("ocibkey", "I"));
         ocrlb = (KeyCode)System.Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("ocrlbkey", "R"));
-        int bonusgoldstandard = PlayerPrefs.GetInt("bonusgoldstandard", 0);
     }
 
     void Update()

@@ -4,7 +4,6 @@ public class PlayerPrefsInitializer : MonoBehaviour
 {
     void Start()
     {
-        PlayerPrefs.GetInt("PlayerPrefsInitialized");
         if (PlayerPrefs.GetInt("PlayerPrefsInitialized") != 1)
         {
             FindObjectOfType<SettingsMenuChanges>().ResetSettingsToDefault();

@@ -269,15 +269,6 @@ public class SettingsMenuChanges : MonoBehaviour
         resolutiondropdown.AddOptions(options);
         resolutiondropdown.value = currentResolutionIndex;
         resolutiondropdown.RefreshShownValue();
-
-        // keybindings
-        string forward = PlayerPrefs.GetString("forwardkey", "W");
-        string back = PlayerPrefs.GetString("backkey", "S");
-        string left = PlayerPrefs.GetString("leftkey", "A");
-        string right = PlayerPrefs.GetString("rightkey", "D");
-        string pauseresume = PlayerPrefs.GetString("pauseresumekey", "Escape");
-        string ocib = PlayerPrefs.GetString("ocibkey", "I");
-        string ocrlb = PlayerPrefs.GetString("ocrlbkey", "R");
     }
 
     public void CancelAssignment()
