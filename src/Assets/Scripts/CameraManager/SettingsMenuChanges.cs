@@ -69,9 +69,9 @@ public class SettingsMenuChanges : MonoBehaviour
     {
         No();
         PlayerPrefs.SetInt("isfullscreen", (isfullscreen) ? 1 : 0);
-        fullscreentoggle.isOn = !(PlayerPrefs.GetInt("isfullscreen") == 0) ? true : false;
+        fullscreentoggle.isOn = PlayerPrefs.GetInt("isfullscreen") != 0;
         Screen.fullScreen = fullscreentoggle.isOn;
-        fullscreencheckmark.enabled = (fullscreentoggle.isOn) ? true : false;
+        fullscreencheckmark.enabled = fullscreentoggle.isOn;
     }
 
     // Start is called before the first frame update
@@ -81,16 +81,13 @@ public class SettingsMenuChanges : MonoBehaviour
         {
             // key bindings
             waitingforkey = false;
-            for (int i = 0; i < 7; i++)
-            {
-                keybindingbuttonforward.GetComponentInChildren<TMP_Text>().text = GameManager.GM.forward.ToString();
-                keybindingbuttonback.GetComponentInChildren<TMP_Text>().text = GameManager.GM.back.ToString();
-                keybindingbuttonleft.GetComponentInChildren<TMP_Text>().text = GameManager.GM.left.ToString();
-                keybindingbuttonright.GetComponentInChildren<TMP_Text>().text = GameManager.GM.right.ToString();
-                keybindingbuttonpauseresume.GetComponentInChildren<TMP_Text>().text = GameManager.GM.pauseresume.ToString();
-                keybindingbuttonocib.GetComponentInChildren<TMP_Text>().text = GameManager.GM.ocib.ToString();
-                keybindingbuttonocrlb.GetComponentInChildren<TMP_Text>().text = GameManager.GM.ocrlb.ToString();
-            }
+            keybindingbuttonforward.GetComponentInChildren<TMP_Text>().text = GameManager.GM.forward.ToString();
+            keybindingbuttonback.GetComponentInChildren<TMP_Text>().text = GameManager.GM.back.ToString();
+            keybindingbuttonleft.GetComponentInChildren<TMP_Text>().text = GameManager.GM.left.ToString();
+            keybindingbuttonright.GetComponentInChildren<TMP_Text>().text = GameManager.GM.right.ToString();
+            keybindingbuttonpauseresume.GetComponentInChildren<TMP_Text>().text = GameManager.GM.pauseresume.ToString();
+            keybindingbuttonocib.GetComponentInChildren<TMP_Text>().text = GameManager.GM.ocib.ToString();
+            keybindingbuttonocrlb.GetComponentInChildren<TMP_Text>().text = GameManager.GM.ocrlb.ToString();
 
             // music
             float musicvolume = PlayerPrefs.GetFloat("musicvolume", 0.3f);
@@ -107,9 +104,9 @@ public class SettingsMenuChanges : MonoBehaviour
 
             // fullscreen toggle
             int isfullscreen = PlayerPrefs.GetInt("isfullscreen", 1);
-            fullscreentoggle.isOn = !(isfullscreen == 0) ? true : false;
+            fullscreentoggle.isOn = isfullscreen != 0;
             Screen.fullScreen = fullscreentoggle.isOn;
-            fullscreencheckmark.enabled = (fullscreentoggle.isOn) ? true : false;
+            fullscreencheckmark.enabled = fullscreentoggle.isOn;
 
             // resolution
             resolutions = Screen.resolutions;
@@ -172,9 +169,9 @@ public class SettingsMenuChanges : MonoBehaviour
 
         // fullscreen toggle
         PlayerPrefs.SetInt("isfullscreen", 1);
-        fullscreentoggle.isOn = !(PlayerPrefs.GetInt("isfullscreen") == 0) ? true : false;
+        fullscreentoggle.isOn = PlayerPrefs.GetInt("isfullscreen") != 0;
         Screen.fullScreen = fullscreentoggle.isOn;
-        fullscreencheckmark.enabled = (fullscreentoggle.isOn) ? true : false;
+        fullscreencheckmark.enabled = fullscreentoggle.isOn;
 
         // resolution
         resolutions = Screen.resolutions;
@@ -225,7 +222,7 @@ public class SettingsMenuChanges : MonoBehaviour
         No();
     }
 
-    // doesn't allow keybinding change or dIsplay dIsconfirmation box when applying initIal settings
+    // doesn't allow keybinding change or display disconfirmation box when applying initial settings
     public void Applyfirstsettings()
     {
         // music
@@ -243,9 +240,9 @@ public class SettingsMenuChanges : MonoBehaviour
 
         // fullscreen toggle
         int isfullscreen = PlayerPrefs.GetInt("isfullscreen", 1);
-        fullscreentoggle.isOn = !(isfullscreen == 0) ? true : false;
+        fullscreentoggle.isOn = isfullscreen != 0;
         Screen.fullScreen = fullscreentoggle.isOn;
-        fullscreencheckmark.enabled = (fullscreentoggle.isOn) ? true : false;
+        fullscreencheckmark.enabled = fullscreentoggle.isOn;
 
         // resolution
         resolutions = Screen.resolutions;
