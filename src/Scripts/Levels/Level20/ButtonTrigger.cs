@@ -53,7 +53,7 @@ public class ButtonTrigger : MonoBehaviour
         timeractive = true;
         Debug.Log("button hit");
         buttonobstaclesunlocked = true;
-        timer.GetComponent<Text>().enabled = true;
+        timer.enabled = true;
         timeremaining = time;
         timer.text = timeremaining.ToString();
         for (int i = 0; i < time; i++)
@@ -73,9 +73,9 @@ public class ButtonTrigger : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             yield return new WaitForSeconds(flashtime);
-            timer.GetComponent<Text>().enabled = true;
+            timer.enabled = true;
             yield return new WaitForSeconds(flashtime);
-            timer.GetComponent<Text>().enabled = false;
+            timer.enabled = false;
         }
         buttonobstaclesunlocked = false;
         StopAllCoroutines();
