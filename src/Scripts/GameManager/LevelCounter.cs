@@ -9,8 +9,6 @@ public class LevelCounter : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        {
-            textlevel.text = "Current Level: " + (SceneManager.GetActiveScene().buildIndex).ToString();
-        }
+        textlevel.text = "Current Level: " + (SceneManager.GetActiveScene().buildIndex).ToString();
     }
 }

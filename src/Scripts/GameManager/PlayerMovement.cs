@@ -93,11 +93,9 @@ public class PlayerMovement : MonoBehaviour
     {
         if (collisionInfo.collider.tag == "Guard")
         {
+            if (playerinvisible == false && playerdieing == false && FindObjectOfType<audiomanagerEffects>().soundisplaying == false)
             {
-                if (playerinvisible == false && playerdieing == false && FindObjectOfType<audiomanagerEffects>().soundisplaying == false)
-                {
-                    StartCoroutine(PlayerDie());
-                }
+                StartCoroutine(PlayerDie());
             }
         }
     }

@@ -5,8 +5,6 @@ public class obstaclerotator : MonoBehaviour
     public float MoveSpeed;
     void FixedUpdate()
     {
-        {
-            transform.eulerAngles += new Vector3(0f, -MoveSpeed * Time.deltaTime, 0f);
-        }
+        transform.eulerAngles += new Vector3(0f, -MoveSpeed * Time.deltaTime, 0f);
     }
 }

@@ -37,12 +37,9 @@ public class ButtonTrigger : MonoBehaviour
     {
         if (collision.collider.tag == "Player")
         {
-
+            if (buttonobstaclesunlocked == false)
             {
-                if (buttonobstaclesunlocked == false)
-                {
-                    StartCoroutine(UnlockButtonObstacles());
-                }
+                StartCoroutine(UnlockButtonObstacles());
             }
         }
     }
